@@ -74,8 +74,8 @@ namespace fenroRo
 		    }
 
 	    public void Update(){ //called every update
-		    statusDisplay();
 		    EstimateFuel();
+		    statusDisplay();
 	    }
 
 	    #endregion
