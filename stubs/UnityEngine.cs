@@ -10,4 +10,9 @@ namespace UnityEngine
 	{
 		public bool enabled = true; //Unity runs no Update of a disabled behaviour
 	}
+
+	public static class Time
+	{
+		public static float deltaTime = 1; //a frame is 1 s unless set
+	}
 }

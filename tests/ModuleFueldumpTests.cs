@@ -1,5 +1,6 @@
 // One test for each job in shared/jobs.md, on the example's vessel and frames, then the rules the jobs rest on.
 using fenroRo;
+using UnityEngine;
 using Xunit;
 
 public class ModuleFueldumpTests
@@ -50,16 +51,19 @@ public class ModuleFueldumpTests
 
 	[Fact]
 	public void DumpsNozzleSizeSharedOverTanksNeverBelowZeroAndNothingWhileClosed(){
-		ModuleFueldump m = Program.Build("3", 10, 0.5, 0);
+		ModuleFueldump m = Program.Build("3", 10, 0.4, 0);
 		m.toggleNozzle();
+		Time.deltaTime = 0.5f;
 		Program.Frame(m);
+		Time.deltaTime = 1;
 		m.closeAction(null);
 		Program.Frame(m);
-		Assert.Equal(new[] { 9, 0, 0.0 }, m.vessel.parts.Skip(1).Select(p => p.Resources[0].amount));
+		Assert.Equal(new[] { 9.5, 0, 0 }, m.vessel.parts.Skip(1).Select(p => p.Resources[0].amount));
 	}
 
 	[Fact]
 	public void ShowsStatusFuelTanksAndSmokeEachFrame(){
+		new ModuleFueldump { part = new Part() }.Update(); //in the editor
 		ModuleFueldump m = Program.Build("2", 10, 4);
 		m.part.temperature = 399;
 		Assert.Equal("  Status: Closed\n  Fuel Amount: 14.0 ℓ\n  Nozzle Size: 2.0 cm²\n  Tanks found: 2\n  Emitting: ", Program.Window(m));

@@ -74,6 +74,7 @@ namespace fenroRo
 		    }
 
 	    public void Update(){ //called every update
+		    if (vessel == null) return; //no vessel in the editor
 		    EstimateFuel();
 		    statusDisplay();
 	    }
@@ -114,7 +115,7 @@ namespace fenroRo
 		    foreach(Part p in vessel.parts){
 			    foreach(PartResource r in p.Resources){
 				    if(r.resourceName == "LiquidFuel" && r.amount > 0){
-					    r.amount -= (nozzleSize / tanks);
+					    r.amount -= (nozzleSize / tanks) * Time.deltaTime;
 				    }if(r.amount<0){
 					    r.amount =0;
 				    }
